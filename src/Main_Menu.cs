@@ -383,6 +383,7 @@ public class main_menu : MonoBehaviour {
 				if(Global.name2.Length>9)
 					Global.name2=Global.name2.Substring(0,9);
 				PlayerPrefs.SetString("p2n",Global.name2);
+				PlayerPrefs.SetInt("p1c",Global.p1);
 				c2=true; nam2=false;
 				
 			}}
@@ -461,6 +462,7 @@ public class main_menu : MonoBehaviour {
 			
 			
 			if(GUI.Button(new Rect(1010,720,230,60),"",next)){                    
+				PlayerPrefs.SetInt("p2c",Global.p2);
 				adManager.SendMessage("ShowInterstitial");
                 Application.LoadLevel ("Play");               
             }
