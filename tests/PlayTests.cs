@@ -43,12 +43,12 @@ public class PlayTests : SceneTest
 		facing = GameObject.Find("Main Camera").transform.rotation;
 		Assert.Equal((0.383f, 0.924f), (Round(facing.x), Round(facing.w)));
 		GameObject other = new GameObject("other");
-		other.transform.position = new Vector3(0f, 0f, -10f);
+		other.transform.position = new Vector3(-10f, 0f, 0f);
 		other.AddComponent<SmoothLookAt>().smooth = false;
 		Rigidbody body = other.AddComponent<Rigidbody>();
 		Run("frame");
 		facing = other.transform.rotation;
-		Assert.Equal((0f, 0f, 0f, 1f), (Round(facing.x), Round(facing.y), Round(facing.z), Round(facing.w)));
+		Assert.Equal((0f, 0.707f, 0f, 0.707f), (Round(facing.x), Round(facing.y), Round(facing.z), Round(facing.w)));
 		Assert.True(body.freezeRotation);
 	}
 
