@@ -41,6 +41,7 @@ namespace UnityEngine
 		public static void Load(string name)
 		{
 			objects.Clear();
+			started.Clear();
 			waiting.Clear();
 			pending = null;
 			scene = name;

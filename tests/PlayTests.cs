@@ -6,14 +6,12 @@ public class PlayTests : SceneTest
 {
 	public PlayTests() : base("Play") { }
 
-	static void Set(string flag, object value) { typeof(Controller).GetField(flag).SetValue(null, value); }
-
 	/// <summary>A new cue ball with that ball on, touching the given ball first.</summary>
 	static void FirstContact(string on, string name)
 	{
 		Load("Play");
-		Set("red", false);
-		Set(on, true);
+		Run("set red false");
+		Run("set " + on + " true");
 		Run("hit " + name);
 	}
 
@@ -155,8 +153,8 @@ public class PlayTests : SceneTest
 	[InlineData("bla", 7)]
 	public void ShotThatTouchesNothingIsAFoulWithTheBallOnsPenalty(string on, int penalty)
 	{
-		Set("red", false);
-		Set(on, true);
+		Run("set red false");
+		Run("set " + on + " true");
 		Run("shoot 1 0 30 3");
 		Settle();
 		Assert.True(ball.foul);
