@@ -123,7 +123,8 @@ public class main_menu : MonoBehaviour {
 		Global.p2=PlayerPrefs.GetInt("p2c") ;
 		if(Controller.splash==false){issplash=true; isplay=false; ishelp=false; isquit=false;}
 
-		udfstart();
+		// The splash stays up until udfstart shows the menu.
+		if(issplash) Invoke("udfstart",3); else udfstart();
 
 
 		Handheld.StopActivityIndicator();

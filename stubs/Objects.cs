@@ -74,6 +74,15 @@ namespace UnityEngine
 	{
 		/// <summary>Runs the routine to its first yield at once; the frame resumes it when its wait is over.</summary>
 		public void StartCoroutine(IEnumerator routine) { Engine.Resume(routine); }
+
+		/// <summary>Calls the method of that name once time seconds have gone by.</summary>
+		public void Invoke(string methodName, float time) { StartCoroutine(Later(methodName, time)); }
+
+		IEnumerator Later(string methodName, float time)
+		{
+			yield return new WaitForSeconds(time);
+			Engine.Call(this, methodName);
+		}
 	}
 
 	public class Transform : Component

@@ -6,10 +6,11 @@ public class MenuTests : SceneTest
 {
 	const string playerMusic = "play bg_music (loop)";
 
-	public MenuTests() : base("Menu") { }
+	/// <summary>Each test starts on the menu, once its splash screen is over.</summary>
+	public MenuTests() : base("Menu") { Run("wait 3"); }
 
 	[Fact]
-	public void StartRestoresTheSavedPlayersAndShowsTheMenuWithMusicAndAnAd()
+	public void StartRestoresTheSavedPlayersAndShowsTheSplashThenTheMenuWithMusicAndAnAd()
 	{
 		PlayerPrefs.SetString("p1n", "Ann");
 		PlayerPrefs.SetString("p2n", "Bob");
@@ -19,7 +20,10 @@ public class MenuTests : SceneTest
 		Load("Menu");
 		Assert.Equal(("Ann", "Bob", 3, 7), (Global.name1, Global.name2, Global.p1, Global.p2));
 		Assert.Equal(1f, Time.timeScale);
-		Assert.Equal(new[] { playerMusic, "ad: interstitial" }, Engine.lines);
+		Assert.Equal(new[] { "ad: interstitial" }, Engine.lines);
+		Assert.True(Shows("texture splash (0,0,1280,800)"));
+		Run("wait 3");
+		Assert.Equal(new[] { playerMusic }, Engine.lines);
 		Assert.True(Shows("button btn_play (490,360,300,90)"));
 	}
 
@@ -29,6 +33,7 @@ public class MenuTests : SceneTest
 		Click("music_on");
 		Assert.Equal(new[] { "sound click_sound", "stop bg_music" }, Engine.lines);
 		Load("Menu");
+		Run("wait 3");
 		Assert.DoesNotContain(playerMusic, Engine.lines);
 		Click("music_off");
 		Assert.Contains(playerMusic, Engine.lines);
@@ -41,6 +46,7 @@ public class MenuTests : SceneTest
 		Click("sound_on");
 		Assert.Empty(Engine.lines);
 		Load("Menu");
+		Run("wait 3");
 		Click("btn_rate");
 		Assert.DoesNotContain("sound click_sound", Engine.lines);
 		Click("sound_off");
