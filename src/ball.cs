@@ -69,136 +69,119 @@ public class ball : MonoBehaviour {
     {
         if (ball.stop)
         {
-            float num2 = base.rigidbody.velocity.magnitude;
             // The shot ends only when the cue ball is below 0.2 and every referenced object ball
             // is below 0.5. Any faster ball returns, and the check repeats next frame. Null
             // references are skipped.
-            if (num2 < 0.2f)
+            if (base.rigidbody.velocity.magnitude < 0.2f)
             {
                 if (this.red1 != null)
                 {
-                    float num3 = this.red1.rigidbody.velocity.magnitude;
-                    if (num3 >= 0.5f)
+                    if (this.red1.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red2 != null)
                 {
-                    float num6 = this.red2.rigidbody.velocity.magnitude;
-                    if (num6 >= 0.5f)
+                    if (this.red2.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red3 != null)
                 {
-                    float num9 = this.red3.rigidbody.velocity.magnitude;
-                    if (num9 >= 0.5f)
+                    if (this.red3.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red4 != null)
                 {
-                    float num12 = this.red4.rigidbody.velocity.magnitude;
-                    if (num12 >= 0.5f)
+                    if (this.red4.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red5 != null)
                 {
-                    float num15 = this.red5.rigidbody.velocity.magnitude;
-                    if (num15 >= 0.5f)
+                    if (this.red5.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red6 != null)
                 {
-                    float num18 = this.red6.rigidbody.velocity.magnitude;
-                    if (num18 >= 0.5f)
+                    if (this.red6.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red7 != null)
                 {
-                    float num21 = this.red7.rigidbody.velocity.magnitude;
-                    if (num21 >= 0.5f)
+                    if (this.red7.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red8 != null)
                 {
-                    float num24 = this.red8.rigidbody.velocity.magnitude;
-                    if (num24 >= 0.5f)
+                    if (this.red8.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red9 != null)
                 {
-                    float num27 = this.red9.rigidbody.velocity.magnitude;
-                    if (num27 >= 0.5f)
+                    if (this.red9.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.red10 != null)
                 {
-                    float num30 = this.red10.rigidbody.velocity.magnitude;
-                    if (num30 >= 0.5f)
+                    if (this.red10.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.yellow != null)
                 {
-                    float num33 = this.yellow.rigidbody.velocity.magnitude;
-                    if (num33 >= 0.5f)
+                    if (this.yellow.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.green != null)
                 {
-                    float num36 = this.green.rigidbody.velocity.magnitude;
-                    if (num36 >= 0.5f)
+                    if (this.green.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.brown != null)
                 {
-                    float num39 = this.brown.rigidbody.velocity.magnitude;
-                    if (num39 >= 0.5f)
+                    if (this.brown.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.blue != null)
                 {
-                    float num42 = this.blue.rigidbody.velocity.magnitude;
-                    if (num42 >= 0.5f)
+                    if (this.blue.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.pink != null)
                 {
-                    float num45 = this.pink.rigidbody.velocity.magnitude;
-                    if (num45 >= 0.5f)
+                    if (this.pink.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
                 }
                 if (this.black != null)
                 {
-                    float num48 = this.black.rigidbody.velocity.magnitude;
-                    if (num48 >= 0.5f)
+                    if (this.black.rigidbody.velocity.magnitude >= 0.5f)
                     {
                         return;
                     }
