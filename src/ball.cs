@@ -8,7 +8,7 @@ using System.Collections;
 [System.Serializable]
 public class ball : MonoBehaviour {
 
-	private GameObject danda;
+	private GameObject cueStick;
     private GameObject red1;
     private GameObject red2;
     private GameObject red3;
@@ -36,7 +36,7 @@ public class ball : MonoBehaviour {
     /// <summary>
     /// True once this shot's first ball contact has been judged.
     /// </summary>
-    private bool tch;
+    private bool touched;
     /// <summary>
     /// Set by a wrong first contact or by no contact at all. Start clears it.
     /// </summary>
@@ -277,7 +277,7 @@ public class ball : MonoBehaviour {
                 // penalty is raised to 4 when the ball on is red, yellow, green, brown or any
                 // colour, to 5 for blue and to 6 for pink. A larger value already in
                 // Controller.minus is kept, except that black always writes 7.
-                if (!this.tch)
+                if (!this.touched)
                 {
                     Debug.Log("FOULLLLL");
                     ball.foul = true;
@@ -301,7 +301,7 @@ public class ball : MonoBehaviour {
                 else
                 {
                     // Reset so the next shot's first contact is judged again.
-                    this.tch = false;
+                    this.touched = false;
                 }
             }
         }
@@ -334,10 +334,10 @@ public class ball : MonoBehaviour {
                 base.audio.PlayOneShot(this.side);
             }
         }
-        // Only the first contact with a ball counts: once tch is set, later collisions this shot
+        // Only the first contact with a ball counts: once touched is set, later collisions this shot
         // are not judged. Cushion contacts never set it. Nothing is judged while Controller.mset
         // is true.
-        if (!this.tch && !Controller.mset)
+        if (!this.touched && !Controller.mset)
         {
             // The first flag found true, in the order red, any, yel, gre, bro, blu, pin, bla,
             // decides the ball on. Later flags are ignored.
@@ -346,7 +346,7 @@ public class ball : MonoBehaviour {
                 if (collision.gameObject.name == "red1" || collision.gameObject.name == "red2" || (collision.gameObject.name == "red3" || collision.gameObject.name == "red4" || (collision.gameObject.name == "red5" || collision.gameObject.name == "red6" || (collision.gameObject.name == "red7" || collision.gameObject.name == "red8" || (collision.gameObject.name == "red9" || collision.gameObject.name == "red10")))))
                 {
                     Debug.Log("SAHI SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                 }
                 else if (collision.gameObject.name == "yellow(Clone)" || collision.gameObject.name == "green(Clone)" || (collision.gameObject.name == "brown(Clone)" || collision.gameObject.name == "blue(Clone)" || (collision.gameObject.name == "pink(Clone)" || collision.gameObject.name == "black(Clone)")))
                 {
@@ -370,7 +370,7 @@ public class ball : MonoBehaviour {
                         Controller.minus = 7;
                     }
                     Debug.Log("GALAT SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                     ball.foul = true;
                 }
             }
@@ -381,7 +381,7 @@ public class ball : MonoBehaviour {
                 if (collision.gameObject.name == "yellow(Clone)" || collision.gameObject.name == "green(Clone)" || (collision.gameObject.name == "brown(Clone)" || collision.gameObject.name == "blue(Clone)" || (collision.gameObject.name == "pink(Clone)" || collision.gameObject.name == "black(Clone)")))
                 {
                     Debug.Log("SAHI SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                     if (collision.gameObject.name == "yellow(Clone)")
                     {
                         Controller.tyel = true;
@@ -411,7 +411,7 @@ public class ball : MonoBehaviour {
                 {
                     Controller.minus = 4;
                     Debug.Log("GALAT SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                     ball.foul = true;
                 }
             }
@@ -420,7 +420,7 @@ public class ball : MonoBehaviour {
                 if (collision.gameObject.name == "yellow(Clone)")
                 {
                     Debug.Log("SAHI SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                 }
                 else if (collision.gameObject.name == "green(Clone)" || collision.gameObject.name == "brown(Clone)" || (collision.gameObject.name == "blue(Clone)" || collision.gameObject.name == "pink(Clone)" || collision.gameObject.name == "black(Clone)"))
                 {
@@ -441,7 +441,7 @@ public class ball : MonoBehaviour {
                         Controller.minus = 7;
                     }
                     Debug.Log("GALAT SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                     ball.foul = true;
                 }
             }
@@ -450,7 +450,7 @@ public class ball : MonoBehaviour {
                 if (collision.gameObject.name == "green(Clone)")
                 {
                     Debug.Log("SAHI SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                 }
                 else if (collision.gameObject.name == "brown(Clone)" || collision.gameObject.name == "blue(Clone)" || (collision.gameObject.name == "pink(Clone)" || collision.gameObject.name == "black(Clone)"))
                 {
@@ -471,7 +471,7 @@ public class ball : MonoBehaviour {
                         Controller.minus = 7;
                     }
                     Debug.Log("GALAT SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                     ball.foul = true;
                 }
             }
@@ -480,7 +480,7 @@ public class ball : MonoBehaviour {
                 if (collision.gameObject.name == "brown(Clone)")
                 {
                     Debug.Log("SAHI SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                 }
                 else if (collision.gameObject.name == "blue(Clone)" || collision.gameObject.name == "pink(Clone)" || collision.gameObject.name == "black(Clone)")
                 {
@@ -497,7 +497,7 @@ public class ball : MonoBehaviour {
                         Controller.minus = 7;
                     }
                     Debug.Log("GALAT SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                     ball.foul = true;
                 }
             }
@@ -506,7 +506,7 @@ public class ball : MonoBehaviour {
                 if (collision.gameObject.name == "blue(Clone)")
                 {
                     Debug.Log("SAHI SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                 }
                 else if (collision.gameObject.name == "pink(Clone)" || collision.gameObject.name == "black(Clone)")
                 {
@@ -519,7 +519,7 @@ public class ball : MonoBehaviour {
                         Controller.minus = 7;
                     }
                     Debug.Log("GALAT SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                     ball.foul = true;
                 }
             }
@@ -528,23 +528,23 @@ public class ball : MonoBehaviour {
                 if (collision.gameObject.name == "pink(Clone)")
                 {
                     Debug.Log("SAHI SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                 }
                 else if (collision.gameObject.name == "black(Clone)")
                 {
                     Controller.minus = 7;
                     Debug.Log("GALAT SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                     ball.foul = true;
                 }
             }
             else if (Controller.bla)
             {
-                // Only a black contact is judged here. Other contacts leave tch unset.
+                // Only a black contact is judged here. Other contacts leave touched unset.
                 if (collision.gameObject.name == "black(Clone)")
                 {
                     Debug.Log("SAHI SHOTTT");
-                    this.tch = true;
+                    this.touched = true;
                 }
             }
         }
@@ -561,7 +561,7 @@ public class ball : MonoBehaviour {
         {
             // GameObject.Find returns only active objects. The stick is active here because it has
             // just entered the trigger.
-            this.danda = GameObject.Find("Cue Stick");
+            this.cueStick = GameObject.Find("Cue Stick");
             if (PlayerPrefs.GetInt("sound") == 0)
             {
                 base.audio.PlayOneShot(this.b2s);
@@ -569,9 +569,9 @@ public class ball : MonoBehaviour {
             base.rigidbody.AddForce(Controller.dir.x * Controller.variable * Controller.clevel / 1.5f, 0f, Controller.dir.z * Controller.variable * Controller.clevel / 1.5f);
             // The stick is stopped and deactivated so it cannot hit the trigger again during the
             // shot.
-            this.danda.rigidbody.velocity = Vector3.zero;
-            this.danda.rigidbody.angularVelocity = Vector3.zero;
-            this.danda.SetActive(false);
+            this.cueStick.rigidbody.velocity = Vector3.zero;
+            this.cueStick.rigidbody.angularVelocity = Vector3.zero;
+            this.cueStick.SetActive(false);
             // Stop is armed only after 0.5 s so the force has time to act. If it were set at once,
             // Update would see the cue ball below 0.2 and end the shot before the ball moved.
             yield return new WaitForSeconds(0.5f);
