@@ -49,10 +49,10 @@ public class Exit_Controller : MonoBehaviour {
 		if (this.is_popup)
 		{
 			// Example: a 1920x1200 screen gives a scale of 1.5 on both axes.
-			Vector2 vector = new Vector2(((float)Screen.width) / this.originalWidth, ((float)Screen.height) / this.originalHeight);
-			Matrix4x4 matrix4x = Matrix4x4.identity;
-			matrix4x.SetTRS(new Vector3(1f, 1f, 1f), Quaternion.identity, new Vector3(vector.x, vector.y, 1f));
-			GUI.matrix = matrix4x;
+			Vector2 scale = new Vector2(Screen.width / this.originalWidth, Screen.height / this.originalHeight);
+			Matrix4x4 matrix = Matrix4x4.identity;
+			matrix.SetTRS(new Vector3(1f, 1f, 1f), Quaternion.identity, new Vector3(scale.x, scale.y, 1f));
+			GUI.matrix = matrix;
 			GUI.DrawTexture(this.main_bgR, this.main_bg);
 			GUI.DrawTexture(this.bgR, this.bg);
 			if (GUI.Button(this.ysR, string.Empty, this.ys))

@@ -26,8 +26,8 @@ public class SmoothLookAt : MonoBehaviour {
         {
             if (this.smooth)
             {
-                Quaternion quaternion = Quaternion.LookRotation(SmoothLookAt.target.position- base.transform.position);
-                base.transform.rotation = Quaternion.Slerp(base.transform.rotation, quaternion, Time.deltaTime * this.damping);
+                Quaternion rotation = Quaternion.LookRotation(SmoothLookAt.target.position- base.transform.position);
+                base.transform.rotation = Quaternion.Slerp(base.transform.rotation, rotation, Time.deltaTime * this.damping);
             }
             else
             {

@@ -20,15 +20,15 @@ public class SpriteTexture : MonoBehaviour {
         // The frame index comes from time and wraps at the tile count. Example: 27x1 tiles at 10
         // fps, at t = 3.2 s, gives frame 32 % 27 = 5 and x offset 5/27. Both tile counts must be
         // positive.
-        int num = (int)(Time.time * this.framesPerSecond);
-        num = num % (this.uvAnimationTileX * this.uvAnimationTileY);
-        Vector2 vector = new Vector2(1f / ((float)this.uvAnimationTileX), 1f / ((float)this.uvAnimationTileY));
-        int num2 = num % this.uvAnimationTileX;
-        int num3 = num / this.uvAnimationTileX;
+        int index = (int)(Time.time * this.framesPerSecond);
+        index = index % (this.uvAnimationTileX * this.uvAnimationTileY);
+        Vector2 size = new Vector2(1f / this.uvAnimationTileX, 1f / this.uvAnimationTileY);
+        int uIndex = index % this.uvAnimationTileX;
+        int vIndex = index / this.uvAnimationTileX;
         // Rows count down from the top, because UV y starts at the bottom.
-        Vector2 vector2 = new Vector2(((float)num2) * vector.x, 1f - vector.y - (((float)num3) * vector.y));
-        base.renderer.material.SetTextureOffset("_MainTex", vector2);
-        base.renderer.material.SetTextureScale("_MainTex", vector);
+        Vector2 offset = new Vector2(uIndex * size.x, 1f - size.y - (vIndex * size.y));
+        base.renderer.material.SetTextureOffset("_MainTex", offset);
+        base.renderer.material.SetTextureScale("_MainTex", size);
     }
 
 
