@@ -79,7 +79,7 @@ public class main_menu : MonoBehaviour {
 	private bool isquit=false;
 	private bool issplash=false;
 	private bool kala=false;
-	private bool loding=false;
+	private bool loading=false;
 	private bool pinfo=false;
 
 	private bool nam1=false;
@@ -456,7 +456,7 @@ public class main_menu : MonoBehaviour {
 			GUI.DrawTexture(new Rect(680,254,420,292),flags[Global.p2]);
 			
 			// Spans the whole canvas, so labelStyle's alignment alone positions "VS".
-			GUI.Label(new Rect(0,0,1280,800),"VS",labelStyle );
+			GUI.Label(new Rect(0,0,native_width,native_height),"VS",labelStyle );
 			GUI.Label(new Rect(180,550,420,100),Global.name1,labelStyle );
 			GUI.Label(new Rect(680,550,420,100),Global.name2,labelStyle );
 			
@@ -476,7 +476,7 @@ public class main_menu : MonoBehaviour {
 		
 		
 		// Drawn after the chain, so when set it covers whichever screen ran this frame.
-		if(loding==true){
+		if(loading==true){
 			GUI.DrawTexture(new Rect(0,0,native_width,native_height),bg); 
 			GUI.DrawTexture(new Rect(0,0,native_width,native_height),dark); 
 			
